@@ -1,0 +1,43 @@
+using System.Reflection;
+using Mafi;
+using Mafi.Base;
+using Mafi.Core.Mods;
+using Mafi.Core.Products;
+
+
+namespace ComprehensiveFactoryMod
+{
+    // 定义产品的ID
+    // 使用CountableProduct特性确保产品能在原版工厂显示
+    // 资源包路径是Product的attribute之一
+    public static class CondomProductB
+    {
+        // 使用CountableProduct特性确保产品能在原版工厂显示
+        // 名称与注册的ID不同, 在游戏中看到的是名称
+        [CountableProduct(
+            "Assets/Base/Vehicles/ExcavatorT3/Audio/Engine.prefab",
+            "旧避孕套",
+            "Assets/LorvoVo/Icons/JBYT.png",
+            true)]
+        public static readonly ProductProto.ID CondomB = new ProductProto.ID("CondomB");
+    }
+
+        // 产品注册类
+    public class CondomBData : IModData
+    {
+        public void RegisterData(ProtoRegistrator registrator)
+        {
+            // 利用反射机制自动注册所有标记了Product特性的字段
+            var fields = typeof(CondomProductB).GetFields(BindingFlags.Public | BindingFlags.Static);
+            foreach (var field in fields)
+            {
+                var attribute = field.GetCustomAttribute<Mafi.Base.CountableProductAttribute>();
+                if (attribute != null)
+                {
+                    attribute.Register(registrator, field);
+                    Mafi.Log.Info($" 注册旧避孕套产品");
+                }
+            }
+        }
+    }
+}
