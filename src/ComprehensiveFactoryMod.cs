@@ -107,7 +107,6 @@ namespace ComprehensiveFactoryMod
             registrator.RegisterData<ElectricLocomotiveMod>();
             registrator.RegisterData<TrainStationsData1>();
             registrator.RegisterData<ExcavatorT4Battery>();
-            registrator.RegisterData<RiskySquareDef>();
             Log.Info($"{Name}: 欢愉之屋原型注册成功");
             
             // 注册梅毒疾病原型

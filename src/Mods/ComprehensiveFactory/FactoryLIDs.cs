@@ -6,23 +6,18 @@ using Mafi.Core.Research;
 
 namespace ComprehensiveFactoryMod
 {
-    public class FactoryLIDs
+    public static partial class FactoryLIDs
     {
-        public static class Buildings
+        public static partial class Buildings
         {
             public static readonly StaticEntityProto.ID TradingNeed = new StaticEntityProto.ID("TradingNeed");
 
             public static readonly StaticEntityProto.ID TradingPlace = new StaticEntityProto.ID("TradingPlace");
-
-            public static readonly StaticEntityProto.ID AdvancedRainwaterHarvester = 
-                new StaticEntityProto.ID("AdvancedRainwaterHarvester");
         }
 
-        public class Machines
+        public static partial class Machines
         {
             public static readonly MachineProto.ID ComprehensiveAssembler = Ids.Machines.CreateId((string)nameof(ComprehensiveAssembler));
-
-            public static readonly MachineProto.ID ComprehensiveProductionPlant = Ids.Machines.CreateId((string)nameof(ComprehensiveProductionPlant));
 
             public static readonly MachineProto.ID jdc = Ids.Machines.CreateId((string)nameof(jdc));
         }
@@ -122,7 +117,7 @@ namespace ComprehensiveFactoryMod
             public static readonly RecipeProto.ID LightOil1 = Ids.Recipes.CreateId((string)nameof(LightOil1));
 
             //易用电池组
-            public static readonly RecipeProto.ID batteryDUI = Ids.Recipes.CreateId((string)nameof(batteryDUI));
+            public static readonly RecipeProto.ID batteryDUI = Ids.Recipes.CreateId((string)"batteryDUIRecipe"); // 与产品 batteryDUI 的 ID 区分
             public static readonly RecipeProto.ID batteryDUI1 = Ids.Recipes.CreateId((string)nameof(batteryDUI1));
             public static readonly RecipeProto.ID batteryDUI2 = Ids.Recipes.CreateId((string)nameof(batteryDUI2));
             public static readonly RecipeProto.ID batteryDUI3 = Ids.Recipes.CreateId((string)nameof(batteryDUI3));

@@ -1,25 +1,16 @@
 using Mafi;
 using Mafi.Base;
-using Mafi.Core.Buildings.Shipyard;
 using Mafi.Core.Entities.Static.Layout;
 using Mafi.Core.Factory.Machines;
 using Mafi.Core.Factory.Recipes;
-using Mafi.Core.GameLoop;
 using Mafi.Core.Mods;
 using Mafi.Core.Products;
 using Mafi.Core.Prototypes;
 using Mafi.Localization;
 using Mafi.Core.Game;
 using Mafi.Collections;
-using Recycleables.src;
-using Condom.src;
-using Battery.src;
 using static Mafi.Core.Factory.Recipes.RecipeProto;
-using Mafi.Core.Products.Dynamic;
 
-using AsphaltSlab.src;
-using PenicillinG;
-using Radium.src;
 
 namespace ComprehensiveFactoryMod;
 
