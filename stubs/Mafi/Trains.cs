@@ -39,8 +39,6 @@ namespace Mafi.Core.Trains
     /// 机车燃料罐：燃料产品与容量
     public sealed class LocomotiveFuelTankProto
     {
-        public Proto.ID Id { get; }
-
         public ProductProto Product { get; }
 
         public Quantity Capacity { get; }
@@ -48,7 +46,6 @@ namespace Mafi.Core.Trains
         public LocomotiveFuelTankProto(Proto.ID id, ProductProto product, Option<ProductProto> wasteProduct, Percent wasteRatio,
             Quantity capacity, params object[] otherParams)
         {
-            Id = id;
             Product = product;
             Capacity = capacity;
         }
@@ -76,15 +73,6 @@ namespace Mafi.Core.Trains
     /// 铁轨轨迹：由三次贝塞尔曲线的控制点生成
     public sealed class TrainTrackTrajectoryData
     {
-        public CubicBezierCurve2f Curve { get; }
-
-        public RelTile2f Offset { get; }
-
-        private TrainTrackTrajectoryData(CubicBezierCurve2f curve, RelTile2f offset)
-        {
-            Curve = curve;
-            Offset = offset;
-        }
 
         public static bool TryCreateFromCurve(int trackId, CubicBezierCurve2f curve, bool reversed, Option<IEntityLayoutParser> layoutParser,
             out TrainTrackTrajectoryData data, out object connections, out string error, ThicknessTilesF startHeight = default,
@@ -99,7 +87,7 @@ namespace Mafi.Core.Trains
                 error = $"三次贝塞尔曲线需要 3n+1 个控制点，实际为 {count}";
                 return false;
             }
-            data = new TrainTrackTrajectoryData(curve, offset);
+            data = new TrainTrackTrajectoryData();
             error = null;
             return true;
         }
@@ -110,12 +98,10 @@ namespace Mafi.Core.Trains
     {
         private readonly List<ProductQuantity> m_fuels = new List<ProductQuantity>();
 
-        public TrainTrackTrajectoryData TrackData { get; }
-
         public IReadOnlyList<ProductQuantity> Fuels => m_fuels;
 
         public TrainStationFuelProto(ID id, Str strings, EntityLayout layout, EntityCosts costs, TrainTrackTrajectoryData trackData,
-            params object[] otherParams) : base(id, strings, layout) => TrackData = trackData;
+            params object[] otherParams) : base(id, strings, layout) { }
 
         public TrainStationFuelProto AddFuel(ProductQuantity fuel, object fuelGfx, object wasteProduct)
         {

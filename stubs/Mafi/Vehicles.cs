@@ -65,7 +65,7 @@ namespace Mafi.Core.Vehicles
         public DrivingData(params object[] drivingParams) { }
     }
 
-    /// 燃料罐：燃料产品、容量、续航与预留时间
+    /// 燃料罐：燃料产品、容量与续航
     public sealed class FuelTankProto
     {
         public ProductProto Product { get; }
@@ -74,16 +74,13 @@ namespace Mafi.Core.Vehicles
 
         public Duration Duration { get; }
 
-        public Duration Reserve { get; }
-
         public Option<ProductProto> WasteProduct { get; }
 
-        public FuelTankProto(ProductProto product, Quantity capacity, Duration duration, Duration reserve, Option<ProductProto> wasteProduct)
+        public FuelTankProto(ProductProto product, Quantity capacity, Duration duration, Option<ProductProto> wasteProduct)
         {
             Product = product;
             Capacity = capacity;
             Duration = duration;
-            Reserve = reserve;
             WasteProduct = wasteProduct;
         }
     }
@@ -102,7 +99,6 @@ namespace Mafi.Core.Vehicles
             private ProductProto m_product;
             private Quantity m_capacity;
             private Duration m_duration;
-            private Duration m_reserve;
             private Option<ProductProto> m_wasteProduct;
 
             internal State(ProtosDb protosDb) => m_protosDb = protosDb;
@@ -115,11 +111,7 @@ namespace Mafi.Core.Vehicles
                 return this;
             }
 
-            public State SetReserve(Duration reserve)
-            {
-                m_reserve = reserve;
-                return this;
-            }
+            public State SetReserve(Duration reserve) => this;
 
             public State SetWasteProduct(ProductProto.ID productId, Percent ratio)
             {
@@ -128,7 +120,7 @@ namespace Mafi.Core.Vehicles
             }
 
             public FuelTankProto BuildTank() =>
-                new FuelTankProto(m_product ?? throw new InvalidOperationException("燃料罐没有燃料产品"), m_capacity, m_duration, m_reserve, m_wasteProduct);
+                new FuelTankProto(m_product ?? throw new InvalidOperationException("燃料罐没有燃料产品"), m_capacity, m_duration, m_wasteProduct);
         }
     }
 }
