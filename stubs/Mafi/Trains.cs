@@ -73,7 +73,6 @@ namespace Mafi.Core.Trains
     /// 铁轨轨迹：由三次贝塞尔曲线的控制点生成
     public sealed class TrainTrackTrajectoryData
     {
-
         public static bool TryCreateFromCurve(int trackId, CubicBezierCurve2f curve, bool reversed, Option<IEntityLayoutParser> layoutParser,
             out TrainTrackTrajectoryData data, out object connections, out string error, ThicknessTilesF startHeight = default,
             ThicknessTilesF endHeight = default, TrainTrackGradeFactor startGrade = default, TrainTrackGradeFactor endGrade = default,
