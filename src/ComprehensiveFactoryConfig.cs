@@ -26,7 +26,7 @@ namespace ComprehensiveFactoryMod
         {
             if (writer.TryStartClassSerialization(value))
             {
-                writer.EnqueueDataSerialization((object) value, SerializeData);
+                writer.EnqueueDataSerialization(value, SerializeData);
             }
         }
         
@@ -51,7 +51,7 @@ namespace ComprehensiveFactoryMod
             ComprehensiveFactoryConfig config;
             if (reader.TryStartClassDeserialization(out config))
             {
-                reader.EnqueueDataDeserialization((object) config, DeserializeData);
+                reader.EnqueueDataDeserialization(config, DeserializeData);
             }
 
             return config;
