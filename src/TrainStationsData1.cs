@@ -29,7 +29,7 @@ namespace Mafi.Base.Prototypes.Trains
 
         /// 注册列车燃料站原型（电能或蒸汽）
         /// @param registrator 原型注册器
-        public static void RegisterFuelStations(ProtoRegistrator registrator, StaticEntityProto.ID steamId, bool electrified = false)
+        public static void RegisterFuelStations(ProtoRegistrator registrator, StaticEntityProto.ID stationId, bool electrified = false)
         {
             ProtosDb prototypesDb = registrator.PrototypesDb;
             int trackId = 0;
@@ -44,8 +44,8 @@ namespace Mafi.Base.Prototypes.Trains
             }
 
             ImmutableArray<ToolbarEntryData> categoryToArray = registrator.GetCategoryToArray(Ids.ToolbarCategories.Trains_Structures);
-            EntityCosts columns = Costs.Buildings.TrainStationFuelSteam.MapToEntityCosts(registrator);
-            Proto.Str str = Proto.CreateStr(steamId, "电能燃料模块", "使用电能作为燃料对列车进行补给的设施.");
+            EntityCosts costs = Costs.Buildings.TrainStationFuelSteam.MapToEntityCosts(registrator);
+            Proto.Str str = Proto.CreateStr(stationId, "电能燃料模块", "使用电能作为燃料对列车进行补给的设施.");
             EntityLayout entityLayout = registrator.LayoutParser.ParseLayoutOrThrow(
                 "   vA#         ", 
                 "[5][5][5][5][5]",
@@ -56,7 +56,7 @@ namespace Mafi.Base.Prototypes.Trains
                 "[4][4][4][4][4]",
                 "[4][4][4][4][4]");
             
-            var fuelStationProto = new TrainStationFuelProto(steamId, str, entityLayout, columns, trackData, 3.Ticks(), 10.Kw(), ImmutableArray.Create<AnimationParams>(new LoopAnimationParams(Percent.Hundred, false)), new TrainStationFuelProto.Gfx(TRACK_RAIL_ONLY_PREFABS, "sign", 0.5f, categoryToArray, default(TrainTrackTiesGfx), "Assets/Base/Trains/Stations/StationUnitT1.prefab", "Assets/BetterLife/AssemblyIcons/BL2000T2.png", false, true, steamId.ToString(), ImmutableArray.Create("sign")), null, null, null, false, electrified, false);
+            var fuelStationProto = new TrainStationFuelProto(stationId, str, entityLayout, costs, trackData, 3.Ticks(), 10.Kw(), ImmutableArray.Create<AnimationParams>(new LoopAnimationParams(Percent.Hundred, false)), new TrainStationFuelProto.Gfx(TRACK_RAIL_ONLY_PREFABS, "sign", 0.5f, categoryToArray, default(TrainTrackTiesGfx), "Assets/Base/Trains/Stations/StationUnitT1.prefab", "Assets/BetterLife/AssemblyIcons/BL2000T2.png", false, true, stationId.ToString(), ImmutableArray.Create("sign")), null, null, null, false, electrified, false);
             prototypesDb.Add(fuelStationProto)
                              .AddFuel(75.Of(Pows.PowsDUI, prototypesDb).ValueOrThrow(), null, null);
 

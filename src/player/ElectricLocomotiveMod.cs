@@ -21,9 +21,9 @@ namespace ComprehensiveFactoryMod
             var protosDb = registrator.PrototypesDb;
 
             var pows = protosDb.GetOrThrow<ProductProto>(Pows.PowsDUI);
-            var linkId = new DynamicEntityProto.ID("ElectricLocoT1");
+            var locomotiveId = new DynamicEntityProto.ID("ElectricLocoT1");
             var tank = new LocomotiveFuelTankProto(
-                Mafi.Base.Ids.Trains.GetFuelTankId(linkId, Pows.PowsDUI),
+                Mafi.Base.Ids.Trains.GetFuelTankId(locomotiveId, Pows.PowsDUI),
                     pows,
                     Option<ProductProto>.None,
                     Percent.Zero,
@@ -39,8 +39,8 @@ namespace ComprehensiveFactoryMod
 
             // 注册基于柴油机的快速电动火车
             protosDb.Add(new LocomotiveProto(
-                linkId,         // ID
-                Proto.CreateStr(linkId, "高速电动火车", "星桥工坊设计制作时速 120 KM/h."),  // 名称和描述
+                locomotiveId,         // ID
+                Proto.CreateStr(locomotiveId, "高速电动火车", "星桥工坊设计制作时速 120 KM/h."),  // 名称和描述
                 Mafi.Base.Costs.Trains.LocomotiveT1Diesel.MapToEntityCosts(registrator),
                 tank,          // 燃料容器
                 TrainCarBaseProto.T1_CAR_LENGTH,                 // 地图占用的长度
