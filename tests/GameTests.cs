@@ -1,4 +1,4 @@
-// 用替身中的游戏部分开始装有本模组的游戏，检查每项任务
+// 用替身中的游戏部分开始装有本模组的游戏，检查模组注册的每一项
 using System;
 using System.IO;
 using System.Linq;

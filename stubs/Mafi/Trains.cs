@@ -1,5 +1,5 @@
 // Plain stand-in for Captain of Industry's Mafi API, written from the mod's calls (not the game's code).
-// 简易替身：机车、列车燃料站与铁轨曲线。只保存任务要检查的数值（燃料、容量、速度），图形和声音不保存。
+// 简易替身：机车、列车燃料站与铁轨曲线。只保存会被读回的数值（燃料、容量、速度），图形和声音不保存。
 using System.Collections.Generic;
 using Mafi.Collections.ImmutableCollections;
 using Mafi.Core.Entities.Dynamic;

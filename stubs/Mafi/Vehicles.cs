@@ -1,5 +1,5 @@
 // Plain stand-in for Captain of Industry's Mafi API, written from the mod's calls (not the game's code).
-// 简易替身：车辆、燃料罐与车库。只保存任务要检查的数值（燃料、容量、车库里的车辆），图形、声音和驾驶数据不保存。
+// 简易替身：车辆、燃料罐与车库。只保存会被读回的数值（燃料、容量、车库里的车辆），图形、声音和驾驶数据不保存。
 using System;
 using System.Collections.Generic;
 using Mafi.Core.Entities.Dynamic;
