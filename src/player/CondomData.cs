@@ -12,7 +12,7 @@ namespace ComprehensiveFactoryMod
         // 使用CountableProduct特性确保产品能在原版工厂显示
         // 名称与注册的ID不同, 在游戏中看到的是名称
         [CountableProduct(
-            "Assets/Base/Vehicles/ExcavatorT3/Audio/Engine.prefab",
+            "Assets/Base/Products/Countable/MedicalSupplies3.prefab",
             "避孕套",
             "Assets/LorvoVo/Icons/BYT.png")]
         public static readonly ProductProto.ID Condom = new ProductProto.ID("Condom");
